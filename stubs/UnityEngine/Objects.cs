@@ -1,5 +1,5 @@
 // A stand-in for the Unity engine: the objects, components and the frame loop that the scripts
-// run in, with only the members that the project calls. No renderer, physics or audio.
+// run in, with only the members that the project calls. No renderer or audio.
 using System;
 using System.Collections.Generic;
 using System.Linq;
