@@ -103,17 +103,24 @@ public class CS_ZombieCleverScript : MonoBehaviour
         if (isHurting)
         {
             ChangeAnimationState(ZOMBIE_HURT);
-            Invoke("HurtingComplete", 0.5f);  //ตั้ง isHurting false
+            // One reset at a time, so no leftover one ends a later hurt early.
+            if (!IsInvoking("HurtingComplete"))
+            {
+                Invoke("HurtingComplete", 0.5f);  //ตั้ง isHurting false
+            }
             return;
         }
 
         if (isAttacking)
         {
             ChangeAnimationState(ZOMBIE_ATTACKING);
-            // This runs every frame while isAttacking is true, so health keeps dropping until
-            // AttackingComplete or OnTriggerExit2D clears the flag.
-            CS_StartLevel1.gPlayerCurrentHealth--;  //ทำให้เลือดของ Player ลดลง
-            Invoke("AttackingComplete", 1.5f);  //ตั้ง isAttacking false
+            // Once per attack, not every frame: one health point, and one reset that ends the
+            // attack after 1.5 s unless OnTriggerExit2D ends it first.
+            if (!IsInvoking("AttackingComplete"))
+            {
+                CS_StartLevel1.gPlayerCurrentHealth--;  //ทำให้เลือดของ Player ลดลง
+                Invoke("AttackingComplete", 1.5f);  //ตั้ง isAttacking false
+            }
             return;
         }
 
@@ -304,7 +311,7 @@ public class CS_ZombieCleverScript : MonoBehaviour
 
             fightClone = Instantiate(fightingEfx, new Vector3(fightSP.transform.position.x, fightSP.transform.position.y, fightSP.transform.position.z), transform.rotation);
             fightClone2 = Instantiate(fightingEfx, new Vector3(fightSP.transform.position.x + fightOffset, fightSP.transform.position.y + 0.15f, fightSP.transform.position.z), transform.rotation);
-            // Contact costs 2 health at once, on top of the per-frame drain in Update.
+            // Contact costs 2 health at once, on top of the point per attack in Update.
             CS_StartLevel1.gPlayerCurrentHealth -= 2;
 
         }
@@ -315,8 +322,10 @@ public class CS_ZombieCleverScript : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))  // ปะทะ ผู้เล่น
         {
             isAttacking = false;
+            CancelInvoke("AttackingComplete");
 
             Destroy(fightClone);
+            Destroy(fightClone2);
 
         }
     }

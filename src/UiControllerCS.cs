@@ -73,6 +73,7 @@ public class UiControllerCS : MonoBehaviour
 		PlayerPrefs.SetString("STZ_Name3", "Bubbaloo");
 
 		// Reads back the values just written so the globals match storage.
+		globalCS.gHighScore = PlayerPrefs.GetInt("STZ_BestScore1");
 		globalCS.gBestScore1 = PlayerPrefs.GetInt("STZ_BestScore1");
 		globalCS.gBestScore2 = PlayerPrefs.GetInt("STZ_BestScore2");
 		globalCS.gBestScore3 = PlayerPrefs.GetInt("STZ_BestScore3");

@@ -71,5 +71,9 @@ public class globalCS : MonoBehaviour
         PlayerPrefs.SetString("STZ_Name1", "Bubbaloo");
         PlayerPrefs.SetString("STZ_Name2", "Bubbaloo");
         PlayerPrefs.SetString("STZ_Name3", "Bubbaloo");
+
+        // The globals take the same defaults, as a later launch reads them.
+        gHighScore = gBestScore1 = gBestScore2 = gBestScore3 = 0;
+        gName1 = gName2 = gName3 = "Bubbaloo";
     }
 }

@@ -95,19 +95,19 @@ public class ZombieTests : SceneTest
         Assert.Equal((1, 1, 2), (Count("Zombie: sound 2"), Count("Zombie: sound 3") + Count("Zombie: sound 4") + Count("Zombie: sound 5"), Count("Instantiate FightingEfx")));
 
         Engine.Run(0.1f);
-        Assert.Equal(93, CS_StartLevel1.gPlayerCurrentHealth);
+        Assert.Equal(97, CS_StartLevel1.gPlayerCurrentHealth);
         Assert.Equal(1, Count("Zombie: animation ZombieAttacking"));
         Assert.Equal(0, Speed);
 
         Touch("OnTriggerExit2D", "Player");
         Engine.Run(0.1f);
-        Assert.Equal(93, CS_StartLevel1.gPlayerCurrentHealth);
-        Assert.Equal(1, Count("Destroy FightingEfx"));
+        Assert.Equal(97, CS_StartLevel1.gPlayerCurrentHealth);
+        Assert.Equal(2, Count("Destroy FightingEfx"));
 
         ClearLog();
         Touch("OnTriggerEnter2D", "Enemy");
         Engine.Run(0.1f);
-        Assert.Equal(93, CS_StartLevel1.gPlayerCurrentHealth);
+        Assert.Equal(97, CS_StartLevel1.gPlayerCurrentHealth);
         Assert.Equal(0, Count("Zombie: sound"));
     }
 }

@@ -237,9 +237,31 @@ namespace UnityEngine
     {
         internal bool started;
 
+        // The Invoke calls still to come, by method name.
+        readonly List<(string name, Action run)> invokes = new List<(string, Action)>();
+
         public void Invoke(string methodName, float time)
         {
-            Engine.Later(time, () => Call(methodName));
+            Action run = null;
+            run = () =>
+            {
+                if (invokes.Remove((methodName, run)))
+                {
+                    Call(methodName);
+                }
+            };
+            invokes.Add((methodName, run));
+            Engine.Later(time, run);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return invokes.Exists(invoke => invoke.name == methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            invokes.RemoveAll(invoke => invoke.name == methodName);
         }
 
         /// <summary>
