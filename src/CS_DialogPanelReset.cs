@@ -16,9 +16,9 @@ public class CS_DialogPanelReset : MonoBehaviour
 		anim = GetComponent<Animator>();
 		
 		// Needs two AudioSources, show sound first.
-		AudioSource [] temp1 = GetComponents<AudioSource>();
-		whizdownSfx = temp1[0];
-		whizupSfx = temp1[1];
+		AudioSource [] allAudios = GetComponents<AudioSource>();
+		whizdownSfx = allAudios[0];
+		whizupSfx = allAudios[1];
 	}
 
 	void Update()

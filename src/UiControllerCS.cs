@@ -8,9 +8,9 @@ public class UiControllerCS : MonoBehaviour
 	void Start ()
     {
 		// Needs two AudioSources in order: click sound, then start sound.
-		AudioSource [] temp1 = GetComponents<AudioSource>();
-		enterSFX = temp1[0];
-		funtimeSFX = temp1[1];
+		AudioSource [] allAudios = GetComponents<AudioSource>();
+		enterSFX = allAudios[0];
+		funtimeSFX = allAudios[1];
 	}
 
 	public void MusicButton()
