@@ -67,7 +67,7 @@ public class CS_ZombieCleverScript : MonoBehaviour
     /// Set to 1 after the death reward is given, so the reward is paid once even if more missiles
     /// land during the delayed Destroy.
     /// </summary>
-    int pCondititon;  //ตัวบอกรางวัล
+    int pCondition;  //ตัวบอกรางวัล
 
     void Start()
     {
@@ -85,7 +85,7 @@ public class CS_ZombieCleverScript : MonoBehaviour
         facingDirection = RIGHT;    // เดิน -> ขวา เริ่มต้น
         rbd2 = GetComponent<Rigidbody2D>();
         animator = GetComponent<Animator>();
-        pCondititon = 0;
+        pCondition = 0;
 
         // Each enemy gets a slightly different speed, for example 5 + 0.3 = 5.3.
         movespeedVariation = Random.Range(0.01f, 0.5f);  // ทำให้ความเร็วหุ่นยนต์แตกต่างกัน
@@ -265,13 +265,13 @@ public class CS_ZombieCleverScript : MonoBehaviour
                 Instantiate(hurtEffect, new Vector3(efxSp.transform.position.x, efxSp.transform.position.y, transform.position.z), transform.rotation);
                 Instantiate(puffEffect, new Vector3(pefxSp.transform.position.x, pefxSp.transform.position.y, transform.position.z), transform.rotation);
 
-                if (pCondititon == 0)  //เริ่มต้น = 0 ต่อมา = 1
+                if (pCondition == 0)  //เริ่มต้น = 0 ต่อมา = 1
                 {
                     audioFlower.Play();
                     CS_StartLevel1.gPlayerScore += 5;  //รางวัลสำหรับการตาย +5
                     CS_StartLevel1.globalEnemyCount--;  //จำนวนสมาชิก Ememy ตามบท
                     Instantiate(flower, new Vector3(pefxSp.transform.position.x, pefxSp.transform.position.y + 0.25f, transform.position.z), transform.rotation);
-                    pCondititon = 1;
+                    pCondition = 1;
                 }
 
                 Destroy(gameObject, 0.5f);
