@@ -222,12 +222,11 @@ public class CS_ZombieCleverScript : MonoBehaviour
     private bool IsNearEdge()
     {
         bool val = true;
-        float castDist = baseCastDist;
         
         Vector3 targetPos = castPos.position;
         // The same distance is cast straight down. If no platform is found below castPos, there is
         // a ledge ahead.
-        targetPos.y -= castDist;
+        targetPos.y -= baseCastDist;
 
         Debug.DrawLine(castPos.position, targetPos, Color.red);
 
